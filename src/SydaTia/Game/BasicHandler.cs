@@ -1,0 +1,16 @@
+using UnityEngine;
+using Ixberex;
+using UnityEngine.SceneManagement;
+using DG.Tweening;
+using SydaTia.Game;
+
+namespace SydaTia.Game
+{
+    /// <summary>
+    /// Declares no members, so instances carry no state or behaviour.
+    /// </summary>
+    public class BasicHandler
+    {
+
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.UI.Extensions;
+using Ixberex;
+using DG.Tweening;
+
+/// <summary>
+/// Empty component.
+/// </summary>
+public class WeaponItem : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	
+	}
+}
