@@ -134,7 +134,7 @@ namespace SydaTia.Game
                 PlayerInfoMgr.AddCoins(-m_cost);
                 m_data.AddLevel();
                 TMonoSingleton<AttributeDataMgr>.S.OnTriggerAttributeEvent(m_data.GetData().attributeName);
-                TMonoSingleton<DataAnalysisMgr>.S.CustomEvent(string.Format("{0}Upgrade",m_data.GetData().attributeName),m_Level.ToString());
+                TMonoSingleton<DataAnalysisMgr>.S.CustomEvent(string.Format("{0}Upgrade",m_data.GetData().attributeName),m_Level.text);
             }
         }
 
@@ -202,7 +202,7 @@ namespace SydaTia.Game
                         }
                         
                         
-                        TMonoSingleton<DataAnalysisMgr>.S.CustomEvent(string.Format("{0}Upgrade", m_data.GetData().attributeName), m_Level.ToString());
+                        TMonoSingleton<DataAnalysisMgr>.S.CustomEvent(string.Format("{0}Upgrade", m_data.GetData().attributeName), m_Level.text);
                     }
                     else
                     {

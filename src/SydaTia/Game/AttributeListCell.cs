@@ -29,6 +29,8 @@ namespace SydaTia.Game
 
         public void SetData(AttributeData data, GamingPanel parent)
         {
+            m_data = data;
+            UpdateItemUI();
         }
 
         void UpdateItemUI()

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Ixberex;
-using UnityEngine.Advertisements;
 
 namespace SydaTia.Game
 {
@@ -50,6 +49,7 @@ namespace SydaTia.Game
         void OnCellRender(Transform root, int index)
         {
             AttributeListCell cell = root.GetComponent<AttributeListCell>();
+            cell.SetData(m_AttributeViewList[index], null);
         }
 
         private void UpdateListView()

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Ixberex;
-using UnityEngine.SceneManagement;
 using DG.Tweening;
 using SydaTia.Game;
 

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using Ixberex;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.Advertisements;
 
 namespace SydaTia.Game
 {

@@ -1,0 +1,7 @@
+namespace Ixberex
+{
+    public enum BackKeyCodeResult
+    {
+        PROCESS_AND_BLOCK,
+    }
+}

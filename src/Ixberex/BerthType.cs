@@ -1,0 +1,9 @@
+namespace Ixberex
+{
+    public enum BerthType
+    {
+        Center,
+        Top,
+        Bottom,
+    }
+}

@@ -1,0 +1,4 @@
+namespace Ixberex
+{
+    public delegate void DTableOnParse(byte[] fileData);
+}

@@ -1,0 +1,7 @@
+namespace Ixberex
+{
+    public class DataDirtyRecorder
+    {
+        public bool isDirty { get; set; }
+    }
+}

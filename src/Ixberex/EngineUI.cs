@@ -1,0 +1,12 @@
+namespace Ixberex
+{
+    public enum EngineUI
+    {
+        FloatMessagePanel,
+        MsgBoxPanel,
+        HighlightMaskPanel,
+        GuideHandPanel,
+        MaskPanel,
+        ColorFadeTransition,
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Ixberex
+{
+    public interface IBannerHandler
+    {
+        Vector2 GetBannerSizeInPixel();
+    }
+}

@@ -1,0 +1,14 @@
+namespace Ixberex
+{
+    public enum SDKUI
+    {
+        AdTestPanel,
+        NativeBannerTestPanel,
+        AdDisplayer,
+        FBTestPanel,
+        FBLoginPanel,
+        FBLogoutPanel,
+        FBPlayerInfoPanel,
+        FBRankPanel,
+    }
+}

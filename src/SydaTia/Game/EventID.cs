@@ -1,0 +1,11 @@
+namespace SydaTia.Game
+{
+    public enum EventID
+    {
+        OnCoinsAdd,
+        OnEXPAdd,
+        ShowWeaponId,
+        SkillOnlock,
+        WeaponOnlocl,
+    }
+}

@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using Ixberex;
+
+namespace SydaTia.Game
+{
+public static class TDWeaponTable
+{
+	static DTableOnParse doParseDel = Parse;
+	private static TDTableMetaData m_MetaData = new TDTableMetaData(doParseDel,"Weapon");
+	private static Dictionary<int, TDWeapon> m_DataCache = new Dictionary<int, TDWeapon>();
+	private static List<TDWeapon> m_DataList = new List<TDWeapon>();
+	private static void CompleteRowAdd(TDWeapon tdData)
+	{
+	}
+	public static TDTableMetaData metaData {get { return m_MetaData;}}
+	public static void Parse(byte[] fileData)
+	{
+		m_DataCache.Clear();
+		m_DataList.Clear();
+		DataStreamReader dataR = new DataStreamReader(fileData);
+		int rowCount = dataR.GetRowCount();
+		int[] filedIndex = dataR.GetFieldIndex(TDWeapon.GetFieldHeadIndex());
+		for(int rowIndex = 0; rowIndex < rowCount; rowIndex++)
+		{
+			TDWeapon memberInstance = new TDWeapon();
+			memberInstance.ReadRow(dataR, filedIndex);
+			// If an id repeats, the first row wins. Later rows are logged and kept out of both
+			// collections.
+			OnAddRow(memberInstance);
+			memberInstance.Reset();
+			CompleteRowAdd(memberInstance);
+		}
+		Log.i(string.Format("Parse Success TDWeapon"));
+	}
+	private static void OnAddRow(TDWeapon memberInstance){
+		int key = memberInstance.id;
+		if(m_DataCache.ContainsKey(key)){
+			Log.e(string.Format("Invaild,  TDWeaponTable Id already exists {0}",key));
+			return;
+		}
+		m_DataCache.Add(key, memberInstance);
+		m_DataList.Add(memberInstance);
+		}
+
+	public static void Reload(byte[] fileData)
+	{	
+		Parse(fileData);
+	} 
+	public static int count { get { return m_DataCache.Count;}}
+
+	public static List<TDWeapon> dataList { get { return m_DataList;}}
+ 
+	 	 public static TDWeapon GetData(int key)
+	{
+		if(!m_DataCache.ContainsKey(key)){
+			Log.w(string.Format("Can't find key {0} in TDWeapon",key));
+			return null;
+		}
+		return m_DataCache[key];
+	}
+}
+}
