@@ -23,6 +23,15 @@ namespace Game.Tests
 
         protected GameTest()
         {
+            ResetWorld();
+            if (Directory.Exists(Application.persistentDataPath))
+            {
+                Directory.Delete(Application.persistentDataPath, true);
+            }
+        }
+
+        private static void ResetWorld()
+        {
             Player.Reset();
             foreach (Type type in typeof(GameMgr).Assembly.GetTypes())
             {
@@ -45,10 +54,31 @@ namespace Game.Tests
                 }
             }
             Chartboost.failCaching = false;
-            if (Directory.Exists(Application.persistentDataPath))
+        }
+
+        /// <summary>Quits, which saves, and starts the game again on the same save.</summary>
+        protected static void Restart()
+        {
+            Application.Quit();
+            ResetWorld();
+            StartGame();
+        }
+
+        /// <summary>What the action logs.</summary>
+        protected static string CaptureLog(Action action)
+        {
+            TextWriter console = Console.Out;
+            StringWriter log = new StringWriter();
+            Console.SetOut(log);
+            try
             {
-                Directory.Delete(Application.persistentDataPath, true);
+                action();
             }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return log.ToString();
         }
 
         protected static void Step(float seconds)
