@@ -277,7 +277,7 @@ namespace UnityEngine
             }
             if (typeof(T) == typeof(TextAsset))
             {
-                foreach (string candidate in new[] { file + ".txt", file + ".json", file })
+                foreach (string candidate in new[] { file + ".txt", file + ".json" })
                 {
                     if (File.Exists(candidate))
                     {
