@@ -14,7 +14,7 @@ namespace Ixberex
 
         protected override void OnPanelOpen(params object[] args)
         {
-            OnClose();
+            ReleaseTarget();
             RectTransform target = args[0] as RectTransform;
             m_Hand.position = target.position;
             m_TargetButton = target.GetComponent<Button>();
@@ -25,6 +25,11 @@ namespace Ixberex
         }
 
         protected override void OnClose()
+        {
+            ReleaseTarget();
+        }
+
+        private void ReleaseTarget()
         {
             if (m_TargetButton != null)
             {
