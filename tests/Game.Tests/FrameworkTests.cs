@@ -139,7 +139,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BackKeyClosesTheTopPanelButANormalPanelStaysOpen()
+        public void BackKeyClosesTheTopPanelButNotTheMainScreenOrANormalPanel()
         {
             StartGame();
             TMonoSingleton<UIMgr>.S.OpenPanel(UIID.StarGradePanel);
@@ -151,10 +151,14 @@ namespace Game.Tests
 
             rating.CloseSelfPanel();
             Assert.NotNull(Panel<GuideHandPanel>(EngineUI.GuideHandPanel));
-            Player.PressKey(KeyCode.Escape);
-            Step(FRAME);
+            for (int i = 0; i < 4; i++)
+            {
+                Player.PressKey(KeyCode.Escape);
+                Step(FRAME);
+            }
             Assert.Null(Panel<GuideHandPanel>(EngineUI.GuideHandPanel));
             Assert.NotNull(Panel<NewGamingPanel>(UIID.GamingPanel));
+            Assert.NotNull(Panel<PlayerLevelPanel>(UIID.PlayerLevelPanel));
         }
 
         [Fact]

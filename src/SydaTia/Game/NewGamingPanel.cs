@@ -126,6 +126,11 @@ namespace SydaTia.Game
             TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.OnCoinsAdd, UpdateGoldtext);
         }
 
+        public override BackKeyCodeResult OnBackKeyDown()
+        {
+            return BackKeyCodeResult.PROCESS_AND_BLOCK;
+        }
+
         protected override void OnOpen()
         {
             base.OnOpen();

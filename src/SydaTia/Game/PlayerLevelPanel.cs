@@ -30,6 +30,11 @@ namespace SydaTia.Game
             m_GradeLevelBtn.onClick.AddListener(UpdatePlayerLevel);
         }
 
+        public override BackKeyCodeResult OnBackKeyDown()
+        {
+            return BackKeyCodeResult.PROCESS_AND_BLOCK;
+        }
+
         protected override void OnOpen()
         {
             base.OnOpen();
