@@ -1,6 +1,7 @@
 // The host: does the engine's part. It puts the game's GameMgr into the scene, steps the player loop
 // at 30 frames a game second, and reads commands from standard input, each followed by one frame:
 //   click PATH     clicks the active button whose hierarchy path ends with PATH, if it is interactable
+//                  and no Graphic drawn above covers it
 //   wait SECONDS   lets the game run
 //   back           presses the back key
 //   show           prints the open panels' objects that carry a Text, a Button or a Slider
@@ -101,6 +102,7 @@ public static class Program
                 Text label = t.GetComponentInChildren<Text>();
                 line += label != null && label.text != "" ? " [\"" + label.text + "\"]" : " []";
                 line += button.interactable ? "" : " (off)";
+                line += Player.IsCovered(button) ? " (covered)" : "";
             }
             if (text != null)
             {
@@ -127,11 +129,11 @@ public static class Program
             Button button = Find(panel, panel.name, path);
             if (button != null)
             {
-                if (button.interactable)
+                if (!Player.Click(button))
                 {
-                    button.onClick.Invoke();
+                    Console.WriteLine("Button is covered: " + path);
                 }
-                else
+                else if (!button.interactable)
                 {
                     Console.WriteLine("Button is off: " + path);
                 }

@@ -93,6 +93,9 @@ namespace UnityEngine
             {
                 go.m_ActiveSelf = value.GetBoolean();
             }
+            RectTransform rect = (RectTransform)go.transform;
+            rect.anchorMin = TryGet(node, "anchorMin", out value) ? new Vector2(value[0].GetSingle(), value[1].GetSingle()) : rect.anchorMin;
+            rect.anchorMax = TryGet(node, "anchorMax", out value) ? new Vector2(value[0].GetSingle(), value[1].GetSingle()) : rect.anchorMax;
             string componentName = Str(node, "component");
             Type type = componentName != null ? FindType(componentName) : source.type;
             Component component = type != null && typeof(Component).IsAssignableFrom(type) ? go.AddComponent(type) : null;

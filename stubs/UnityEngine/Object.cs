@@ -331,6 +331,9 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
+        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
+        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
+
         public Vector2 anchoredPosition
         {
             get { return localPosition; }

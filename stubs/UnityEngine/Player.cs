@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop: sends the engine's messages (Awake, OnEnable, Start,
-// Update, OnDisable, OnDestroy, OnApplicationQuit) found by reflection. Step, PressKey and Reset
-// exist only in this stand-in, for the host and the tests.
+// Update, OnDisable, OnDestroy, OnApplicationQuit) found by reflection, and the pointer's clicks.
+// Step, PressKey, Reset, Click and IsCovered exist only in this stand-in, for the host and the tests.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -54,6 +54,46 @@ namespace UnityEngine
         public static void PressKey(KeyCode key)
         {
             Input.Press(key);
+        }
+
+        /// <summary>
+        /// Clicks the button as the pointer does: where a Graphic drawn above it covers it, nothing is
+        /// clicked and the answer is false; an inactive or off button takes no click.
+        /// </summary>
+        public static bool Click(UI.Button button)
+        {
+            if (IsCovered(button))
+            {
+                return false;
+            }
+            if (button.gameObject.activeInHierarchy && button.interactable)
+            {
+                button.onClick.Invoke();
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Whether an active Graphic drawn after the object covers it: one stretched over its parent
+        /// (anchors (0,0) to (1,1)) covers everything drawn before it under that parent.
+        /// </summary>
+        public static bool IsCovered(Component target)
+        {
+            for (Transform t = target.transform; t.m_Parent != null; t = t.m_Parent)
+            {
+                List<Transform> siblings = t.m_Parent.m_Children;
+                for (int i = siblings.IndexOf(t) + 1; i < siblings.Count; i++)
+                {
+                    RectTransform rect = (RectTransform)siblings[i];
+                    UI.Graphic graphic = rect.GetComponent<UI.Graphic>();
+                    if (graphic != null && graphic.enabled && rect.gameObject.activeInHierarchy
+                        && rect.anchorMin.x == 0 && rect.anchorMin.y == 0 && rect.anchorMax.x == 1 && rect.anchorMax.y == 1)
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
         }
 
         /// <summary>Destroys every object and clears the engine's state, for tests.</summary>

@@ -166,6 +166,7 @@ namespace Game.Tests
         {
             StartGame();
             Data.GetAttributeDataList()[0].SetIsUnlock();
+            TMonoSingleton<AttributeDataMgr>.S.FireAttackFreqUpdateEvent();
             PlayerInfoMgr.AddCoins(100);
             Step(FRAME);
             string log = CaptureLog(() => Click(Panel<NewGamingPanel>(UIID.GamingPanel), "Attribute0/m_Buttion"));

@@ -127,12 +127,12 @@ namespace Game.Tests
             return t.GetComponent<T>();
         }
 
-        /// <summary>Clicks the button as a player would: only an active, interactable one.</summary>
+        /// <summary>Clicks the button as a player would: only an active, interactable, uncovered one.</summary>
         protected static void Click(Component root, string path)
         {
             Button button = Find<Button>(root, path);
             Assert.True(button.gameObject.activeInHierarchy && button.interactable, path + " cannot be clicked");
-            button.onClick.Invoke();
+            Assert.True(Player.Click(button), path + " is covered");
             Player.Step(FRAME);
         }
     }

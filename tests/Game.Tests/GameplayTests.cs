@@ -137,17 +137,25 @@ namespace Game.Tests
         {
             Start(false);
             AttributeData attack = Data.GetAttributeDataList()[0];
+            PlayerInfoMgr.AddCoins(10000000);
+            Step(FRAME);
+            // A locked item's black image covers its buttons.
+            Assert.False(Player.Click(Find<Button>(m_Gaming, "Attribute0/m_Buttion")));
+            Assert.Equal(1, attack.GetLevel());
+
             attack.SetIsUnlock();
             for (int i = 1; i < 4; i++)
             {
                 attack.AddLevel();
             }
-            PlayerInfoMgr.AddCoins(10000000);
-            Step(FRAME);
+            TMonoSingleton<AttributeDataMgr>.S.FireAttackFreqUpdateEvent();
             Click(m_Gaming, "Attribute0/m_Buttion");
             Assert.False(Shown("Attribute1/m_BlackImg"));
             Assert.Equal(1, Data.GetAttributeDataList()[1].GetIsUnlock());
+            Click(m_Gaming, "Attribute1/m_Buttion");
             Assert.True(Shown("Attribute2/m_BlackImg"));
+            Assert.False(Player.Click(Find<Button>(m_Gaming, "Attribute2/m_Buttion")));
+            Assert.Equal(1, Data.GetAttributeDataList()[2].GetLevel());
 
             for (int i = 5; i < 49; i++)
             {
@@ -168,6 +176,7 @@ namespace Game.Tests
             Start(false);
             AttributeData attack = Data.GetAttributeDataList()[0];
             attack.SetIsUnlock();
+            TMonoSingleton<AttributeDataMgr>.S.FireAttackFreqUpdateEvent();
             Step(FRAME);
             Assert.False(Find<Button>(m_Gaming, "Attribute0/m_Buttion").interactable);
             Assert.False(Shown("Attribute0/m_FreeAdReward"));
@@ -198,6 +207,7 @@ namespace Game.Tests
             AppConfig.S.isAppOnline = false;
             Data.GetAttributeDataList()[0].SetIsUnlock();
             Data.GetAttributeDataList()[0].AddLevel();
+            TMonoSingleton<AttributeDataMgr>.S.FireAttackFreqUpdateEvent();
             Step(FRAME);
             Click(m_Gaming, "Attribute0/m_FreeAdReward");
             Click(m_Gaming, "Attribute0/m_FreeAdReward");
