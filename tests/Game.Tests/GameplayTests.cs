@@ -278,10 +278,10 @@ namespace Game.Tests
             }
             Assert.InRange(waited, 44.5f, 75.1f);
             // 30% of the total coins, plus plies 1 x grass 20.
-            Assert.Equal("320", Label("m_BonusGetLabel"));
+            Assert.Equal("320", Find<Button>(m_Gaming, "m_BonusButton").GetComponentInChildren<Text>().text);
             Click(m_Gaming, "m_BonusButton");
             Assert.Equal("1320", PlayerInfoMgr.playerCoins.ToString());
-            Assert.False(Shown("m_BonusButton"));
+            Assert.False(Find<Text>(m_Gaming, "m_BonusButton/m_BonusGetLabel").gameObject.activeInHierarchy);
 
             while (!Shown("m_BonusButton") && waited < 152)
             {
@@ -291,7 +291,7 @@ namespace Game.Tests
             Step(19.8f);
             Assert.True(Shown("m_BonusButton"));
             Step(0.3f);
-            Assert.False(Shown("m_BonusButton"));
+            Assert.False(Find<Text>(m_Gaming, "m_BonusButton/m_BonusGetLabel").gameObject.activeInHierarchy);
         }
     }
 }

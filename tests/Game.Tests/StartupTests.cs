@@ -1,3 +1,4 @@
+using System;
 using Ixberex;
 using SydaTia.Game;
 using UnityEngine.UI;
@@ -51,6 +52,7 @@ namespace Game.Tests
             string[] tabs = { "m_SkillTabBtn", "m_AttributeTabBtn", "m_SettingTabBtn" };
             string[] highlights = { "SkillTabOn", "AttributeTabOn", "SettingTabOn" };
             float[] positions = { -0.15f, 0.31f, 1.02f };
+            Assert.Equal(new[] { true, false, false }, Array.ConvertAll(highlights, name => Find<Image>(gaming, name).gameObject.activeSelf));
             foreach (int tab in new[] { 1, 2, 0 })
             {
                 Click(gaming, tabs[tab]);
