@@ -35,6 +35,7 @@ namespace Ixberex
         public static BigInteger operator +(BigInteger a, BigInteger b) { return new BigInteger(a.m_Value + b.m_Value); }
         public static BigInteger operator -(BigInteger a, BigInteger b) { return new BigInteger(a.m_Value - b.m_Value); }
         public static BigInteger operator *(BigInteger a, BigInteger b) { return new BigInteger(a.m_Value * b.m_Value); }
+        public static BigInteger operator /(BigInteger a, BigInteger b) { return new BigInteger(a.m_Value / b.m_Value); }
         public static BigInteger operator -(BigInteger a) { return new BigInteger(-a.m_Value); }
         public static bool operator <(BigInteger a, BigInteger b) { return a.m_Value < b.m_Value; }
         public static bool operator <=(BigInteger a, BigInteger b) { return a.m_Value <= b.m_Value; }

@@ -33,6 +33,12 @@ namespace Ixberex
             Post(callback, seconds, count, true);
         }
 
+        /// <summary>Drops the calls still due to the callback.</summary>
+        public void Cancel(Action<int> callback)
+        {
+            m_Items.RemoveAll(item => item.callback == callback);
+        }
+
         private void Post(Action<int> callback, float seconds, int count, bool really)
         {
             m_Items.Add(new TimeItem { callback = callback, interval = seconds, left = seconds, count = count, really = really });

@@ -63,7 +63,7 @@ namespace Game.Tests
 
             Restart();
             Assert.Equal("1200", PlayerInfoMgr.playerCoins.ToString());
-            Assert.Equal("1268", Data.GetTotalCoins().ToString());
+            Assert.Equal("1234", Data.GetTotalCoins().ToString());
             Assert.Equal("7", PlayerInfoMgr.playerExp.ToString());
             Assert.Equal(1, Data.GetAttributeDataList()[0].GetIsUnlock());
             Assert.Equal(2, Data.GetAttributeDataList()[0].GetLevel());
@@ -86,7 +86,7 @@ namespace Game.Tests
             data.AddGoldCount(-50);
             data.AddExpCount(-5);
             Assert.Equal("0", data.GetCoins().ToString());
-            Assert.Equal("80", data.GetTotalCoins().ToString());
+            Assert.Equal("30", data.GetTotalCoins().ToString());
             Assert.Equal("0", data.GetExpCount().ToString());
         }
 

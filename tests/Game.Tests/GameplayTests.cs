@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using Ixberex;
 using SydaTia.Game;
 using UnityEngine;
@@ -220,7 +221,11 @@ namespace Game.Tests
         {
             Start(false);
             Assert.False(Find<Button>(m_Gaming, "Skill1/m_Button").interactable);
+            Step(1.1f);
             Data.GetSkillDataList()[0].SetIsOnlock();
+            Step(1.1f);
+            string saved = File.ReadAllText(Path.Combine(Application.persistentDataPath, "GameData.json"));
+            Assert.Equal(1, JsonUtility.FromJson<GameData>(saved).GetSkillDataList()[0].GetIsOnlock());
             Click(m_Gaming, "Skill1/m_Button");
             Assert.Equal("10", Label("Skill1/m_ColdTimeText"));
             Assert.False(Find<Button>(m_Gaming, "Skill1/m_Button").interactable);
@@ -250,6 +255,8 @@ namespace Game.Tests
         public void WeaponIsUsedOnceUnlockedByItsAdsOrShowsItsLevel()
         {
             Start(false);
+            Find<Transform>(m_Gaming, "Weapon1").gameObject.SetActive(false);
+            Find<Transform>(m_Gaming, "Weapon1").gameObject.SetActive(true);
             Assert.Equal("Unlock Lv.3", Find<Button>(m_Gaming, "Weapon2/m_LvBtn").GetComponentInChildren<Text>().text);
             for (int i = 1; i <= 3; i++)
             {
@@ -292,6 +299,35 @@ namespace Game.Tests
             Assert.True(Shown("m_BonusButton"));
             Step(0.3f);
             Assert.False(Find<Text>(m_Gaming, "m_BonusButton/m_BonusGetLabel").gameObject.activeInHierarchy);
+        }
+
+        [Fact]
+        public void BonusOfferRunsOneChainOnAnyTotalAndStopsWhenTheScreenCloses()
+        {
+            Start(false);
+            PlayerInfoMgr.AddCoins(new BigInteger("100000000000000000000"));
+            Text label = Find<Text>(m_Gaming, "m_BonusButton/m_BonusGetLabel");
+            TMonoSingleton<UIMgr>.S.OpenPanel(UIID.GamingPanel);
+            TMonoSingleton<UIMgr>.S.OpenPanel(UIID.GamingPanel);
+            label.text = "";
+            // Opened three times, one chain: an offer 45 to 75 seconds on, the next as long after it.
+            int offers = 0;
+            for (int i = 0; i < 89 * 30; i++)
+            {
+                Player.Step(FRAME);
+                if (label.text != "")
+                {
+                    // 30% of the total coins, plus 20.
+                    Assert.Equal("30ab", label.text);
+                    label.text = "";
+                    offers++;
+                }
+            }
+            Assert.Equal(1, offers);
+
+            TMonoSingleton<UIMgr>.S.ClosePanel(UIID.GamingPanel);
+            Step(75);
+            Assert.Equal("", label.text);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using ChartboostSDK;
 using Ixberex;
 using SydaTia.Game;
 using UnityEngine.UI;
@@ -48,6 +49,10 @@ namespace Game.Tests
             Assert.Equal("1.23K", Find<Text>(gaming, "m_GoldText").text);
             PlayerInfoMgr.AddCoins(-1000);
             Assert.Equal("234", Find<Text>(gaming, "m_GoldText").text);
+            gaming.gameObject.SetActive(false);
+            gaming.gameObject.SetActive(true);
+            PlayerInfoMgr.AddCoins(1000);
+            Assert.Equal("1.23K", Find<Text>(gaming, "m_GoldText").text);
 
             string[] tabs = { "m_SkillTabBtn", "m_AttributeTabBtn", "m_SettingTabBtn" };
             string[] highlights = { "SkillTabOn", "AttributeTabOn", "SettingTabOn" };
@@ -101,6 +106,12 @@ namespace Game.Tests
             Assert.False(Find<Button>(level, "m_GradeLevelBtn").interactable);
             Assert.NotNull(Panel<LevelUpPanel>(UIID.LevelUpPanel));
             Assert.Contains("CustomEvent RankNum: 2", log);
+
+            Slider bar = Find<Slider>(level, "m_ExpSlider");
+            TMonoSingleton<UIMgr>.S.ClosePanel(UIID.PlayerLevelPanel);
+            Step(FRAME);
+            AddExp(5);
+            Assert.Equal(0, bar.value);
         }
 
         [Fact]
@@ -125,6 +136,14 @@ namespace Game.Tests
             // Twice (10% of 1120 + 20).
             Assert.Equal("1384", PlayerInfoMgr.playerCoins.ToString());
             Assert.Null(Panel<LevelUpPanel>(UIID.LevelUpPanel));
+
+            // The ad is used up before the click: the plain gold (10% of 1384 + 20) is still paid.
+            AddExp(150);
+            Click(level, "m_GradeLevelBtn");
+            Chartboost.failCaching = true;
+            AdDisplayer.Builder().SetRewardID("Reward0").Show("Elsewhere");
+            Click(Panel<LevelUpPanel>(UIID.LevelUpPanel), "m_GoldImg/m_GoldDoubleClaimBtn");
+            Assert.Equal("1542", PlayerInfoMgr.playerCoins.ToString());
         }
 
         [Fact]

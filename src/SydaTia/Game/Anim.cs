@@ -146,7 +146,7 @@ namespace SydaTia.Game
             image.gameObject.transform.localScale = Vector3.zero;
             image.color = new Color(1, 1, 1, 0);
             image.DOFade(1, dur);
-            seq.Append(image.gameObject.transform.DOScale(Vector3.one, dur))
+            seq.Append(image.gameObject.transform.DOScale(Vector3.one * scale, dur))
                 .Append(image.DOFade(0, dur))
                 .SetEase(Ease.InOutQuad)
                 .SetLoops(-1)

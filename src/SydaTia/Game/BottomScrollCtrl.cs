@@ -62,7 +62,7 @@ namespace SydaTia.Game
         private void UpdateUI(Vector2 arg0)
         {
             // The thresholds scale cell counts by cellPrecent, e.g. cellPrecent 0.1 selects
-            // weapons past 0.7 and attributes past 0.4; at or below 0.4 the tab stays unchanged.
+            // weapons past 0.7, attributes past 0.4 and skills at or below 0.4.
             if (m_ScrollRect.horizontalNormalizedPosition > 7 * m_ListView.cellPrecent)
             {
                 SetButtonState(2);
@@ -70,6 +70,10 @@ namespace SydaTia.Game
             else if (m_ScrollRect.horizontalNormalizedPosition > 4 * m_ListView.cellPrecent)
             {
                 SetButtonState(1);
+            }
+            else
+            {
+                SetButtonState(0);
             }
         }
 

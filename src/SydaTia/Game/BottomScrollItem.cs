@@ -74,19 +74,20 @@ namespace SydaTia.Game
                 m_FreeSkillADBtn.gameObject.SetActive(false);
             }
 
-            // A nonzero cold time disables the button and hides the icon by making it transparent;
-            // the zero branch re-enables the button but never restores the icon color or
-            // reactivates the countdown text.
+            // A nonzero cold time disables the button, hides the icon by making it transparent and
+            // shows the countdown; zero restores the button and the icon and hides the countdown.
             if(data.GetColdTime() != 0)
             {
                 m_SkillBtn.interactable = false;
                 m_skillIconImg.color = Color.clear;
+                m_skillCdText.gameObject.SetActive(true);
                 m_skillCdText.text = data.GetColdTime().ToString();
 
             }
             else
             {
                 m_SkillBtn.interactable = true;
+                m_skillIconImg.color = Color.white;
                 m_skillCdText.gameObject.SetActive(false);
             }
         }

@@ -31,8 +31,8 @@ namespace SydaTia.Game
                 return;
             }
             Log.e(int.Parse(args[0].ToString())); 
-            // Each coordinate is cast straight from args[0], so the boxed value must be an int.
-            Vector3 postion = new Vector3((int)args[0], (int)args[0], (int)args[0]);
+            // args[0] to args[2] are x, y and z, each cast straight, so the boxed values must be ints.
+            Vector3 postion = new Vector3((int)args[0], (int)args[1], (int)args[2]);
             World2UI(postion, transform.rectTransform(), m_RewardText.transform.rectTransform());
 
             // args[3] carries the amount shown.

@@ -104,11 +104,8 @@ namespace SydaTia.Game
             if (TargetModel == null)
             {
                 TargetModel = Coins[0];
-                // Reward is 10% of the total coins earned, truncated. A total of 1234 gives 123.4,
-                // shown as 123.
-                float numx = BigInteger.ToInt64(DataClassHandler<GameData>.data.GetTotalCoins()) * 0.1f;
-                
-                long shownum = (long)numx;
+                // Reward is 10% of the total coins earned, truncated. A total of 1234 gives 123.
+                BigInteger shownum = DataClassHandler<GameData>.data.GetTotalCoins() / 10;
                 m_RewardText.text = "+ " + StringHelper.FormatBigMoney(shownum);
                 if (TargetModel == Coins[0])
                 {
@@ -143,9 +140,8 @@ namespace SydaTia.Game
                                 // total rather than reusing shownum.
                                 if (Count == 0 && Coins.IndexOf(Go) == 0)
                                 {
-                                    float numy = BigInteger.ToInt64(DataClassHandler<GameData>.data.GetTotalCoins()) * 0.1f;
-                                    long shownumy = (long)numy;
-                                    PlayerInfoMgr.AddCoins(new BigInteger(shownumy));
+                                    BigInteger shownumy = DataClassHandler<GameData>.data.GetTotalCoins() / 10;
+                                    PlayerInfoMgr.AddCoins(shownumy);
                                     m_RewardText.text = string.Empty;
                                     EndEvent();
                                 }

@@ -290,11 +290,11 @@ namespace SydaTia.Game
             {
                 m_GoldTotalCount = new BigInteger(totalCoins);
             }
-            // A count of zero or less is subtracted, so the total grows by its absolute value.
-            // AddGoldCount(-50) lowers coins by 50 but raises the total by 50.
+            // The total counts earnings only: a count of zero or less, as spending passes, leaves it
+            // as it is. AddGoldCount(-50) lowers coins by 50 and keeps the total.
             if (count <= 0)
             {
-                m_GoldTotalCount -= count;
+                return;
             }
             else
             {
@@ -324,7 +324,7 @@ namespace SydaTia.Game
                 m_GoldCount = 0;
             }
             strCoins = m_GoldCount.ToString();
-            // The total receives the same count, unclamped by the coin floor above.
+            // The total receives the same count and keeps only earnings.
             AddTotalCoins(count);
             SetDataDirty();
         }

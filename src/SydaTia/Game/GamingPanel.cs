@@ -85,8 +85,10 @@ namespace SydaTia.Game
             m_GoldText.text = PlayerInfoMgr.playerCoins.ToString();
 
             // First bonus offer comes 45 to 75 seconds after opening; DoShowBonus reschedules
-            // itself with a new random delay.
+            // itself with a new random delay. An open drops the chain of an earlier open, and
+            // OnClose ends it.
             int t = RandomHelper.Range(45, 75);
+            Timer.S.Cancel(DoShowBonus);
             Timer.S.Post2Scale(DoShowBonus, t, 1);
             
             // The guide is shown once; the flag is set straight after so later opens skip it.
@@ -95,6 +97,17 @@ namespace SydaTia.Game
                 TSingleton<GuideShowControl>.S.ShowGuideByButton(m_GuideBtn.rectTransform());
                 DataClassHandler<GameData>.data.SetIsOnLockGuide();
             }
+        }
+
+        protected override void OnClose()
+        {
+            base.OnClose();
+            Timer.S.Cancel(DoShowBonus);
+        }
+
+        private void OnDestroy()
+        {
+            TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.OnCoinsAdd, UpdateGoldtext);
         }
 
         

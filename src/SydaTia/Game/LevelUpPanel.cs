@@ -87,8 +87,7 @@ namespace SydaTia.Game
         //领取金币
         void GoldClaimReward()
         {
-            // The "f0" string is only a way to build a BigInteger from the long.
-            PlayerInfoMgr.AddCoins(new  BigInteger(GetGoldReward().ToString("f0")));
+            PlayerInfoMgr.AddCoins(GetGoldReward());
             CloseSelfPanel();
         }
 
@@ -99,18 +98,18 @@ namespace SydaTia.Game
                 {
                     if (isShowSuccess && isRewardSuccess)
                     {
-                        PlayerInfoMgr.AddCoins(new BigInteger((GetGoldReward() * 2).ToString("f0")));
+                        PlayerInfoMgr.AddCoins(GetGoldReward() * 2);
                     }
                     else
                     {
-                        
+                        PlayerInfoMgr.AddCoins(GetGoldReward());
                     }
                 })
                 .SetRewardID("Reward0")
                 .SetPlacementID("BonusReward")
                 .Show("LevelUpDoubleGold");
-            // Closes at once, without waiting for the ad; the reward is applied later by the
-            // callback.
+            // Closes at once, without waiting for the ad; the callback applies the double reward
+            // later, or the plain one when the ad is not shown or not finished.
             CloseSelfPanel();
         }
 
@@ -138,21 +137,20 @@ namespace SydaTia.Game
             CloseSelfPanel();
         }
 
-        long GetGoldReward()
+        BigInteger GetGoldReward()
         {
             TDMission missionTable = TDMissionTable.GetData(DataClassHandler<GameData>.data.GetCurMissionNum());
-            // Gold = 10% of total coins plus income effect * plies * grass, truncated; e.g. 1000
-            // coins, effect 2, 3 plies, 50 grass gives 100 + 300 = 400.
-            float num = BigInteger.ToInt64(DataClassHandler<GameData>.data.GetTotalCoins()) * 0.1f +
-                TMonoSingleton<AttributeDataMgr>.S.GetIncomeEffect() * missionTable.pliesNumber * missionTable.allGrassCount;
-            long gold = (long)num;
+            // Gold = 10% of total coins plus income effect * plies * grass, each truncated; e.g.
+            // 1000 coins, effect 2, 3 plies, 50 grass gives 100 + 300 = 400.
+            BigInteger gold = DataClassHandler<GameData>.data.GetTotalCoins() / 10 +
+                (long)(TMonoSingleton<AttributeDataMgr>.S.GetIncomeEffect() * missionTable.pliesNumber * missionTable.allGrassCount);
             return gold;
         }
 
         void ShowGoldReward()
         {
             m_GoldImg.gameObject.SetActive(true);
-            m_GoldReward.text = " x " + StringHelper.FormatBigMoney(new BigInteger(GetGoldReward().ToString("f0")));
+            m_GoldReward.text = " x " + StringHelper.FormatBigMoney(GetGoldReward());
             m_WeaponReward.gameObject.SetActive(false);
 
             // The double button is enabled only if a reward ad is ready when the panel shows.

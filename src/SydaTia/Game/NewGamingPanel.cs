@@ -107,9 +107,6 @@ namespace SydaTia.Game
                 m_WeaponItemBtns[i].InitWeaponData(i);
             }
 
-            // Registered once at init but unregistered in OnDisable, so after the panel is
-            // disabled and re-enabled the gold label stops updating on coin changes.
-            TSingleton<EventSystem>.S.Register<EventID>(EventID.OnCoinsAdd, UpdateGoldtext);
             m_ScrollRect.onValueChanged.AddListener(UpdateScrollUI);
             m_BonusButton.onClick.AddListener(ADGetBouns);
             m_SkillTabBtn.onClick.AddListener(OnSkillTabClick);
@@ -119,6 +116,12 @@ namespace SydaTia.Game
             m_SoundBtn.onClick.AddListener(SoundCtrl);
             isShowSkillADFree = false;
             goldSize = 1.1f;
+        }
+
+        // The gold label follows coin changes while the panel is enabled.
+        private void OnEnable()
+        {
+            TSingleton<EventSystem>.S.Register<EventID>(EventID.OnCoinsAdd, UpdateGoldtext);
         }
 
         private void OnDisable()
@@ -138,8 +141,9 @@ namespace SydaTia.Game
             m_GoldText.text = PlayerInfoMgr.playerCoins.ToString();
 
             // First bonus offer comes 45 to 75 units after opening; DoShowBonus then reschedules
-            // itself, so each open starts another chain.
+            // itself. An open drops the chain of an earlier open, and OnClose ends it.
             int v = RandomHelper.Range(45, 75);
+            TMonoSingleton<Timer>.S.Cancel(DoShowBonus);
             TMonoSingleton<Timer>.S.Post2Scale(DoShowBonus, v, 1);
 
             // One-time guide: the flag is set right after showing, so it appears only on the first
@@ -149,6 +153,12 @@ namespace SydaTia.Game
                 TSingleton<GuideShowControl>.S.ShowGuideByButton(m_GuideBtn.rectTransform());
                 DataClassHandler<GameData>.data.SetIsOnLockGuide();
             }
+        }
+
+        protected override void OnClose()
+        {
+            base.OnClose();
+            TMonoSingleton<Timer>.S.Cancel(DoShowBonus);
         }
 
         public void OnAttributeTabClick()
@@ -307,13 +317,10 @@ namespace SydaTia.Game
 			if (TSingleton<AdsMgr>.S.GetAdInterface("Reward0").isAdReady)
 			{
                 TDMission missionTable = TDMissionTable.GetData(DataClassHandler<GameData>.data.GetCurMissionNum());
-                // Bonus = 30% of total coins plus pliesNumber * allGrassCount, truncated; e.g.
-                // 1000 coins, 3 plies, 50 grass gives 300 + 150 = 450. Done in float, so large
-                // totals lose precision, and ToInt64 throws if the total exceeds a long.
-                float num = BigInteger.ToInt64(DataClassHandler<GameData>.data.GetTotalCoins()) * 0.3f 
+                // Bonus = 30% of total coins, truncated, plus pliesNumber * allGrassCount; e.g.
+                // 1000 coins, 3 plies, 50 grass gives 300 + 150 = 450.
+                m_BonusNum = DataClassHandler<GameData>.data.GetTotalCoins() * 3 / 10
                     + missionTable.pliesNumber * missionTable.allGrassCount;
-                long value = (long)num;
-                m_BonusNum = new BigInteger(value);
                 m_BonusGetLabel.text = StringHelper.FormatBigBonus(m_BonusNum);
                 m_BonusButton.gameObject.SetActive(true);
                 ShowBounsAnim();

@@ -30,6 +30,11 @@ namespace SydaTia.Game
             m_GradeLevelBtn.onClick.AddListener(UpdatePlayerLevel);
         }
 
+        private void OnDestroy()
+        {
+            TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.OnEXPAdd, UpdatePlayerExpUI);
+        }
+
         public override BackKeyCodeResult OnBackKeyDown()
         {
             return BackKeyCodeResult.PROCESS_AND_BLOCK;

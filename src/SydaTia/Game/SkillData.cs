@@ -42,6 +42,7 @@ namespace SydaTia.Game
         public void SetFirstFree()
         {
             m_isFirstFree = 1;
+            SetDataDirty();
         }
         //技能解锁
         public int GetIsOnlock()
@@ -51,6 +52,7 @@ namespace SydaTia.Game
         public void SetIsOnlock()
         {
             m_isOnlock = 1;
+            SetDataDirty();
             // Broadcasts SkillOnlock without an id, so listeners must re-check every skill.
             TSingleton<EventSystem>.S.Send<EventID>(EventID.SkillOnlock);
         }
@@ -64,6 +66,7 @@ namespace SydaTia.Game
         public void SetColdTime(float time)
         {
             m_coldTime = time.ToString();
+            SetDataDirty();
         }
     }
 }

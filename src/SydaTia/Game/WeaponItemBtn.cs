@@ -26,8 +26,7 @@ namespace SydaTia.Game
         {
             TSingleton<EventSystem>.S.Register<EventID>(EventID.WeaponOnlocl, OnWeaponOnlock);
             TSingleton<EventSystem>.S.Register<EventID>(EventID.ShowWeaponId, OnShowWeaponId);
-            // Added on every enable and never removed, so each re-enable adds another listener and
-            // a click runs the handler more than once.
+            // Added on every enable and removed on disable, so a click runs each handler once.
             m_UseBtn.onClick.AddListener(UseWeapon);//确认使用按钮
             m_ADnumBtn.onClick.AddListener(WtchADWeapon);//确认解锁按钮
         }
@@ -60,6 +59,8 @@ namespace SydaTia.Game
         {
             TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.WeaponOnlocl, OnWeaponOnlock);
             TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.ShowWeaponId, OnShowWeaponId);
+            m_UseBtn.onClick.RemoveListener(UseWeapon);
+            m_ADnumBtn.onClick.RemoveListener(WtchADWeapon);
         }
 
         /// <summary>
