@@ -129,11 +129,12 @@ public static class Program
             Button button = Find(panel, panel.name, path);
             if (button != null)
             {
+                bool off = !button.interactable;
                 if (!Player.Click(button))
                 {
                     Console.WriteLine("Button is covered: " + path);
                 }
-                else if (!button.interactable)
+                else if (off)
                 {
                     Console.WriteLine("Button is off: " + path);
                 }
