@@ -49,7 +49,7 @@ namespace SydaTia.Game
                 m_UnlockIconImg.gameObject.SetActive(false);
                 m_UnlockBtnImg.gameObject.SetActive(false);
                 //改变颜色
-                m_Icon.color = new Color(1, 1, 1, 1);
+                m_Icon.color = Color.white;
             }
         }
     }

@@ -86,7 +86,7 @@ namespace SydaTia.Game
                 if (i == v)
                 {
                     m_SkillTabImage[i].enabled = false;
-                    m_SkillText[i].color = new Color(1, 1, 1, 1);
+                    m_SkillText[i].color = Color.white;
                 }
                 else
                 {

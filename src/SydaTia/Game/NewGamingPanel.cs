@@ -263,7 +263,7 @@ namespace SydaTia.Game
                 m_GoldText.color =new Color(1.0f, 0.87058824f, 0.36078432f, 1.0f);
                 goldSize = 1.3f;
                 TMonoSingleton<Timer>.S.Post2Scale(delegate (int v) {
-                    m_GoldText.color =new Color(1.0f, 1, 1, 1);
+                    m_GoldText.color = Color.white;
                     goldSize = 1.1f;
                 }, 16, 1);
             }
