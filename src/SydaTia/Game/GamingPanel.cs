@@ -206,7 +206,7 @@ namespace SydaTia.Game
             // sorted by level, highest first, and the top attribute's cost is used.
             if(attributeDatas[0].GetLevel() == 0)
             {
-                return new BigInteger(TMonoSingleton<AttributeDataMgr>.S.GetTypeCost(attributeDatas[0].GetData().attributeName).ToString());
+                return new BigInteger(TMonoSingleton<AttributeDataMgr>.S.GetTypeCost(attributeDatas[0].GetData().attributeName));
             }
 
             // This sorts the list returned by GetAttributeDataList in place, not a copy.
@@ -221,7 +221,7 @@ namespace SydaTia.Game
                     return 1;
             });
 
-            return new BigInteger(TMonoSingleton<AttributeDataMgr>.S.GetTypeCost(attributeDatas[0].GetData().attributeName).ToString());
+            return new BigInteger(TMonoSingleton<AttributeDataMgr>.S.GetTypeCost(attributeDatas[0].GetData().attributeName));
         }
 
     }

@@ -379,7 +379,7 @@ namespace SydaTia.Game
             List<AttributeData> attributeData = DataClassHandler<GameData>.data.GetAttributeDataList();
             if(attributeData[0].GetLevel() == 0)
             {
-                return new BigInteger(TMonoSingleton<AttributeDataMgr>.S.GetTypeCost(attributeData[0].GetData().attributeName).ToString());
+                return new BigInteger(TMonoSingleton<AttributeDataMgr>.S.GetTypeCost(attributeData[0].GetData().attributeName));
             }
 
             // Sorts the list returned by GetAttributeDataList in place.
@@ -401,7 +401,7 @@ namespace SydaTia.Game
                 }
             });
 
-            return new BigInteger(TMonoSingleton<AttributeDataMgr>.S.GetTypeCost(attributeData[0].GetData().attributeName).ToString());
+            return new BigInteger(TMonoSingleton<AttributeDataMgr>.S.GetTypeCost(attributeData[0].GetData().attributeName));
         }
 		
         private void Update()
