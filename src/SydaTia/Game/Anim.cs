@@ -104,7 +104,6 @@ namespace SydaTia.Game
             // Every tween on this transform is killed first, so the new move does not compete with
             // one still running.
             transform.DOKill();
-            Vector3 pos = transform.localPosition;
             var seq = DOTween.Sequence();
             seq.Append(transform.DOLocalMoveY(endPos, duration))
                 .SetEase(Ease.Linear)

@@ -97,10 +97,6 @@ namespace SydaTia.Game
                 TargetModel = m_Skill003UI;
             }
 
-            TDMission tD = TDMissionTable.GetData(DataClassHandler<GameData>.data.GetCurMissionNum());
-            float income = TMonoSingleton<AttributeDataMgr>.S.GetIncomeEffect();
-            int grassnum = tD.allGrassCount;
-            int plieNum = tD.pliesNumber;
             if (TargetModel == null)
             {
                 TargetModel = Coins[0];
@@ -128,7 +124,6 @@ namespace SydaTia.Game
                             Vector3 StartPos = new Vector3(Random.Range(-80f, 80f), Random.Range(240f, 308f), 0);
                             Go.GetComponent<RectTransform>().localPosition = StartPos;
                             Go.SetActive(true);
-                            float RandomSpeed = Random.Range(0.7f, 1.1f);
                             ProcessFunction pr = new ProcessFunction(0, 0, 1, 0.5f, a =>
                             {
                                 Go.GetComponent<RectTransform>().localPosition = Vector3.Lerp(StartPos, new Vector3(-107, 534, 0), a);
