@@ -26,11 +26,11 @@ namespace SydaTia.Game
         /// replaces any earlier action.
         /// </summary>
         public Action appendCallBack;
-		public MessageCell(string msg, string imgName = "",Action callBall = null)
+		public MessageCell(string msg, string imgName = "",Action callBack = null)
 		{
 			m_lable = msg;
             m_ImgName = imgName;
-			m_CallBack = callBall;
+			m_CallBack = callBack;
 		}
         public string lable
         {
